@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ChangeImageOnClick : MonoBehaviour
+{
+    public bool isPressed;
+    public Image Image;
+    public Sprite Normal;
+    public Sprite SpriteWhenClicked;
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (isPressed == false)
+        {
+            Image.sprite = SpriteWhenClicked;
+            isPressed = true;
+        }
+        if (isPressed == true)
+        {
+            Image.sprite = Normal;
+            isPressed = false;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+#if !UNITY_WEBPLAYER
+#endif
+using UnityEngine;
+
+public class PlayerPrefsTester:MonoBehaviour {
+
+}
