@@ -66,6 +66,7 @@ public class GameController : MonoBehaviour
         }
         else if (PlayerInfoPrefs.GameMode == GameMode.FreePlay.ToString())
         {
+            RaceStarted();
         }
     }
 

@@ -25,6 +25,7 @@ public class MenuController : MonoBehaviour
         }      
                 
         SelectTrackWindowController.OnPlayButtonClicked += ShowRankingsWindow;
+        SelectGameModeWindowController.OnRankingRaceButtonClicked += ShowSelectTrackWindow;
 
         RankingWindowController.OnBackButtonClicked += ShowSelectTrackWindowFromRankings;
         RankingWindowController.OnPlayButtonClicked += ShowLoadingWindowController;
@@ -88,6 +89,7 @@ public class MenuController : MonoBehaviour
 
     public void ShowFreePlayLoadingScreenFromRacingRace()
     {
+        PlayerInfoPrefs.GameMode = GameMode.FreePlay.ToString();
         LoadingWindowControllerOnFreePlay.transform.position = LoadingWindowController.OnEnabledPosition.position;
         ScrollMenu.target = LoadingWindowController.ScrollPivotPosition;
 
@@ -107,6 +109,7 @@ public class MenuController : MonoBehaviour
 
     public void ShowLoadingWindowController()
     {        
+        PlayerInfoPrefs.GameMode = GameMode.RankingRace.ToString();
         LoadingWindowController.Show();
         LoadingWindowController.transform.position = LoadingWindowController.OnEnabledPosition.position;
         ScrollMenu.target = LoadingWindowController.ScrollPivotPosition;
@@ -115,6 +118,7 @@ public class MenuController : MonoBehaviour
 
     public void ShowLoadingWindowControllerOnFreePlay()
     {
+        PlayerInfoPrefs.GameMode = GameMode.FreePlay.ToString();
         ScrollMenu.target = LoadingWindowControllerOnFreePlay.ScrollPivotPosition;
         LoadingWindowControllerOnFreePlay.Show();
         Invoke("LoadGame", 2f);

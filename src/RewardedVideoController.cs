@@ -13,6 +13,7 @@ public class RewardedVideoController : MonoBehaviour
 
         if (_unityAdsController != null)
         {
+            _unityAdsController.OnRewardedVideoCompleted += ShowWindowAfterCompletedVideo;
             Debug.Log("### UNITY ADS CONTROLLER FOUND AND EVENTS ARE ADDED");
             Debug.Log("### UNITY ADS CONTROLLER IS ACTIVE:" + _unityAdsController.isActiveAndEnabled);
         }
@@ -32,10 +33,13 @@ public class RewardedVideoController : MonoBehaviour
         if (_unityAdsController != null)
         {            
             Debug.Log("### UNITY ADS CONTROLLER ISN'T NULL AND AD SHOULD SHOW");
+            _unityAdsController.ShowRewardedVideo();
         }
     }  
 
     private void OnDestroy()
     {
+        if (_unityAdsController != null)
+            _unityAdsController.OnRewardedVideoCompleted -= ShowWindowAfterCompletedVideo;
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using Assets.Scripts;
-using Game;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -52,7 +51,7 @@ public class TimerController : MonoBehaviour
         if (_countDownNumber == -1)
         {
             StartCountDownText.text = "START!";
-            GameController.RaceStarted();
+            Game.GameController.RaceStarted();
         }
 
         if (_countDownNumber == -2)

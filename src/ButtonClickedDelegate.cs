@@ -1,0 +1,4 @@
+namespace Assets
+{
+    public delegate void ButtonClickedDelegate();
+}

@@ -1,0 +1,10 @@
+namespace Assets
+{
+    public class ExitWindowController : WindowController
+    {
+        public void ShowExitWindow()
+        {
+            Show();
+        }
+    }
+}
