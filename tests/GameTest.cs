@@ -25,6 +25,7 @@ public abstract class GameTest : IDisposable
     {
         server?.Stop();
         File.Delete(prefsFile);
+        Assert.DoesNotContain(Engine.Log, line => line.Contains("Exception:"));
     }
 
     protected void StartServer()
@@ -65,6 +66,13 @@ public abstract class GameTest : IDisposable
         Launch();
         Application.LoadLevel(scene);
         Run("wait 0.1");
+    }
+
+    // From the countdown through every checkpoint to the finish, after that many seconds of race time.
+    protected static void FinishRace(float seconds)
+    {
+        Run("wait 5.1", "wait " + seconds, "CheckPoint0 OnTriggerEnter Motorbike", "CheckPoint1 OnTriggerEnter Motorbike",
+            "CheckPoint2 OnTriggerEnter Motorbike", "Finish OnTriggerEnter Motorbike");
     }
 
     protected static void Run(params string[] commands)
