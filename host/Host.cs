@@ -23,7 +23,14 @@ public static class Host
             if (line.Trim().Length == 0)
                 continue;
             Console.WriteLine("> " + line);
-            Run(line);
+            try
+            {
+                Run(line);
+            }
+            catch (Exception e) when (e is ArgumentException || e is FormatException || e is IndexOutOfRangeException)
+            {
+                Console.WriteLine("error: " + e.Message);
+            }
             Console.Write(Screen());
         }
         PlayerPrefs.Save();

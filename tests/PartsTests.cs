@@ -113,7 +113,9 @@ public class PartsTests : GameTest
         var animator = Add<Animator>("Player");
         var player = animator.gameObject.AddComponent<LocomotionPlayer>();
         Input.SetAxis("Vertical", 1);
+        Input.SetButton("Jump", true);
         Frames(0.1f);
+        Assert.True(animator.GetBool("Jump"));
         Assert.Equal(6, animator.GetFloat("Speed"), 3);
         Assert.Equal(0, animator.GetFloat("Direction"), 3);
         Input.SetAxis("Horizontal", 1);

@@ -113,7 +113,6 @@ namespace UnityEngine
             foreach (var gameObject in Objects.Where(g => g.transform.parent == null && !g.keep).ToList())
                 gameObject.DestroyNow();
             SceneManager.BuildList[index].Value();
-            Application.loadedLevel = index;
             Application.loadedLevelName = SceneManager.BuildList[index].Key;
             foreach (var behaviour in Behaviours().Where(b => b.gameObject.activeInHierarchy))
                 Call(behaviour, "OnLevelWasLoaded", new object[] { index });
@@ -188,7 +187,6 @@ namespace UnityEngine
     public static class Application
     {
         public static string loadedLevelName = "";
-        public static int loadedLevel;
         public static string lastOpenedURL;
 
         public static void LoadLevel(int index)
@@ -280,7 +278,6 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0,
         E = 101,
         F = 102
     }
@@ -369,7 +366,6 @@ namespace UnityEngine
     public static class Screen
     {
         public static int width = 1280;
-        public static int height = 720;
     }
 
     public static class TouchScreenKeyboard

@@ -260,7 +260,5 @@ namespace UnityEngine
             this.a = a;
         }
 
-
-        public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
     }
 }

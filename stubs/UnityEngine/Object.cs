@@ -136,11 +136,6 @@ namespace UnityEngine
             return components.Where(c => !c.destroyed).OfType<T>().ToArray();
         }
 
-        public static GameObject Find(string name)
-        {
-            return Engine.Objects.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-        }
-
         public void SendMessage(string methodName, object value = null)
         {
             var args = value == null ? new object[0] : new[] { value };
@@ -304,11 +299,7 @@ namespace UnityEngine
             set { localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value; }
         }
 
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value.x, value.y, value.z); }
-        }
+        public Vector3 eulerAngles => rotation.eulerAngles;
 
         public Vector3 forward => rotation * Vector3.forward;
 
