@@ -9,7 +9,7 @@ public class PartsTests : GameTest
 {
     private static void Near(Vector3 expected, Vector3 actual, float tolerance = 0.05f)
     {
-        Assert.True((expected - actual).magnitude < tolerance, expected + " != " + actual);
+        Assert.InRange((expected - actual).magnitude, 0, tolerance);
     }
 
     [Fact]
