@@ -21,8 +21,6 @@ public class LeaderboardsWindowController : MonoBehaviour
 
     void Start()
     {
-        DisplayLeaderboardForCurrenetTrack();
-
         RankingRequest rankingRequest = new RankingRequest()
         {
             UniqueGuid = PlayerInfoPrefs.UniqueGuid,

@@ -8,7 +8,6 @@ namespace BestHTTP
 {
     public enum HTTPMethods
     {
-        Get,
         Post
     }
 
@@ -25,14 +24,12 @@ namespace BestHTTP
     {
         private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
         private readonly Uri uri;
-        private readonly HTTPMethods method;
         private readonly OnRequestFinishedDelegate callback;
         public byte[] RawData;
 
         public HTTPRequest(Uri uri, HTTPMethods methodType, OnRequestFinishedDelegate callback)
         {
             this.uri = uri;
-            method = methodType;
             this.callback = callback;
         }
 
@@ -41,7 +38,7 @@ namespace BestHTTP
             HTTPResponse response = null;
             try
             {
-                var message = new HttpRequestMessage(method == HTTPMethods.Post ? HttpMethod.Post : HttpMethod.Get, uri);
+                var message = new HttpRequestMessage(HttpMethod.Post, uri);
                 if (RawData != null)
                     message.Content = new ByteArrayContent(RawData);
                 var answer = client.Send(message);

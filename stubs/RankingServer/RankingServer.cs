@@ -13,7 +13,6 @@ public class RankingServer
 {
     public class BestRaceInfo
     {
-        public string CarType { get; set; }
         public string BestTime { get; set; }
         public string Track { get; set; }
     }
