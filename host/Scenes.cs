@@ -290,7 +290,7 @@ public static class Scenes
         pauseButton.Normal = new Sprite { name = "PauseNormal" };
         pauseButton.SpriteWhenClicked = new Sprite { name = "PausePressed" };
         New<SceneLoaded>("SceneLoaded");
-        New<CarPartsCollectionController>("CarPartsCollection", null, false);
+        New<CarPartsCollectionController>("CarPartsCollection");
     }
 
     private static GameObject New(string name, Transform parent = null, bool active = true, float x = 0, float y = 0, float z = 0)

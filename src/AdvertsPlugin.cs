@@ -43,7 +43,9 @@ public class AdvertsPlugin : MonoBehaviour
 		string adUnitId = InterstitialAppStoreAdUnitID;
 #endif
 
-        // Initialize an InterstitialAd.
+        // Release the previous InterstitialAd, then initialize a new one.
+        if (interstitial != null)
+            interstitial.Destroy();
         interstitial = new InterstitialAd(adUnitId);
 
         // Called when an ad request has successfully loaded.

@@ -66,9 +66,9 @@ public class AirTimeScript : MonoBehaviour
             }
             started = true;
             AirTime = TimeSpan.FromSeconds(myBK.notGroundedTime);
-            // At 1.25 s this shows 1 and 250; D2 pads only values below 10.
+            // At 1.05 s this shows 1 and 050.
             SecondsInAir.text = AirTime.Seconds.ToString("D1");
-            MiliSecondsInAir.text = AirTime.Milliseconds.ToString("D2");
+            MiliSecondsInAir.text = AirTime.Milliseconds.ToString("D3");
             AirTimeCanvas.SetActive(true);
         }
         else if(started && doneCoroutine)

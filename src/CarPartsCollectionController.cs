@@ -7,7 +7,7 @@ public class CarPartsCollectionController : MonoBehaviour
 
     void Start()
     {
-        PlayerInfoPrefs.CarPointsCollected = 0;
+        carPointsCollected = PlayerInfoPrefs.CarPointsCollected;
     }
 
 	void Update ()

@@ -16,7 +16,7 @@ public class ChangeImageOnClick : MonoBehaviour
             Image.sprite = SpriteWhenClicked;
             isPressed = true;
         }
-        if (isPressed == true)
+        else if (isPressed == true)
         {
             Image.sprite = Normal;
             isPressed = false;

@@ -34,6 +34,7 @@ public class CheckPointsController : MonoBehaviour
             else
             {
                 isBlinking = true;
+                StopAllCoroutines();
                 StartCoroutine(BlinkText());
             }
         }
@@ -45,6 +46,7 @@ public class CheckPointsController : MonoBehaviour
                 {
                     isCheckPointOK = false;
                     isBlinking = true;
+                    StopAllCoroutines();
                     StartCoroutine(BlinkText());
                     warningImage.gameObject.SetActive(true);
                 }

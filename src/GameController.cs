@@ -162,11 +162,13 @@ public class GameController : MonoBehaviour
 
     public void RestartGame()
     {
+        Time.timeScale = 1;
         Application.LoadLevel("Game");
     }
 
     public void RestartGameInWindow()
     {
+        Time.timeScale = 1;
         GamePlayTimer.RegisterPlayTime();
         Application.LoadLevel(Application.loadedLevelName);
     }

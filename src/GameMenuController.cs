@@ -23,6 +23,7 @@ public class GameMenuController : MonoBehaviour
 
     public void Reload()
     {
+        Time.timeScale = 1;
         Application.LoadLevel(Application.loadedLevelName);
     }
 
@@ -36,12 +37,13 @@ public class GameMenuController : MonoBehaviour
 
     public void GoToMainMenu()
     {
+        Time.timeScale = 1;
         Application.LoadLevel("Menu");
     }
 
     public void ShowMenu()
     {
-        // Stays frozen until CloseMenu or Play restores timeScale to 1.
+        // Stays frozen until CloseMenu, or leaving the scene, restores timeScale to 1.
         Time.timeScale = 0;
         isPaused = true;
         MenuCanvas.SetActive(true);
@@ -52,6 +54,7 @@ public class GameMenuController : MonoBehaviour
         MenuCanvas.SetActive(false);
         gameObject.SetActive(true);
         Time.timeScale = 1;
+        isPaused = false;
     }
 
     public void CloseRate()

@@ -55,13 +55,12 @@ public static class GamePrefs
         return timeBefore;
     }
 
-    public static TimeSpan SaveTimeSpanToPrefs(string key)
+    public static void SaveTimeSpanToPrefs(string key, TimeSpan span)
     {
-        var minutes = PlayerPrefs.GetInt(key + "_m");
-        var seconds = PlayerPrefs.GetInt(key + "_s");
-        var milliseconds = PlayerPrefs.GetInt(key + "_ms");
-        var span = new TimeSpan(0, 0, minutes, seconds, milliseconds);
-        return span;
+        PlayerPrefs.SetInt(key + "_m", (int)span.TotalMinutes);
+        PlayerPrefs.SetInt(key + "_s", span.Seconds);
+        PlayerPrefs.SetInt(key + "_ms", span.Milliseconds);
+        PlayerPrefs.Save();
     }
 
     public static TimeSpan GetTimeSpanFromPrefs(string key)

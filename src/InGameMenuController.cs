@@ -11,6 +11,7 @@ public class InGameMenuController : MonoBehaviour
 
     public void Reload()
     {
+        Time.timeScale = 1;
         Application.LoadLevel(1);
     }
 
@@ -27,7 +28,7 @@ public class InGameMenuController : MonoBehaviour
         MenuCanvas.SetActive(true);
         // This object stays hidden while the menu is open; CloseMenu shows it again.
         gameObject.SetActive(false);
-        // Pausing freezes all deltaTime-driven motion until Play or CloseMenu resets it.
+        // Pausing freezes all deltaTime-driven motion until Play, Reload or CloseMenu resets it.
         Time.timeScale = 0;
     }
 

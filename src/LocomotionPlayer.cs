@@ -87,9 +87,8 @@ public class LocomotionPlayer : MonoBehaviour
                 currentHorse = rayHit.transform.gameObject;
                 mountPoint = currentHorse.transform.Find("horseMountPoint");
 
-                // GetKey is true on every held frame, so each such frame snaps to the mount point
-                // and starts another getOnHorse.
-                if (Input.GetKey(KeyCode.E))
+                // GetKey is true on every held frame, so only the first while not riding mounts.
+                if (Input.GetKey(KeyCode.E) && !ridingHorse)
                 {
                     this.transform.position = mountPoint.position;
                     this.transform.rotation = mountPoint.rotation;
@@ -117,6 +116,8 @@ public class LocomotionPlayer : MonoBehaviour
             animator.applyRootMotion = true;
             currentHorse.GetComponent<HorseControl>().canControll = false;
             this.transform.parent = null;
+            // A getOnHorse still waiting would put the rider back on the horse.
+            StopAllCoroutines();
             StartCoroutine(getOffHorse());
         }
     }
@@ -142,10 +143,13 @@ public class LocomotionPlayer : MonoBehaviour
     IEnumerator getOffHorse()
     {
         yield return new WaitForSeconds(1.6f);
-        // This runs once, so it moves only part way toward the mount point: about a sixth at 60
-        // fps.
-        this.transform.position = Vector3.Slerp(this.transform.position, mountPoint.position, 10 * Time.deltaTime);
-        this.transform.rotation = Quaternion.Slerp(this.transform.rotation, mountPoint.rotation, 10 * Time.deltaTime);
+        // Eases toward the mount point frame by frame until the rider stands there.
+        while ((this.transform.position - mountPoint.position).sqrMagnitude > 0.0001f)
+        {
+            this.transform.position = Vector3.Slerp(this.transform.position, mountPoint.position, 10 * Time.deltaTime);
+            this.transform.rotation = Quaternion.Slerp(this.transform.rotation, mountPoint.rotation, 10 * Time.deltaTime);
+            yield return null;
+        }
 
     }
     void OnTriggerEnter(Collider trigg)

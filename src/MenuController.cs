@@ -59,11 +59,14 @@ public class MenuController : MonoBehaviour
     public void ShowSelectCarWindow()
     {
         SelectCarWindowController.OnBackButtonClicked -= ShowGameModeWindow;
+        SelectCarWindowController.OnBackButtonClicked -= ShowRankingsWindowControllerFromSelectCar;
         SelectCarWindowController.OnBackButtonClicked += ShowRankingsWindowControllerFromSelectCar;
 
         SelectCarWindowController.OnPlayButtonClicked -= ShowLoadingWindowControllerOnFreePlay;
+        SelectCarWindowController.OnPlayButtonClicked -= ShowLoadingWindowController;
         SelectCarWindowController.OnPlayButtonClicked += ShowLoadingWindowController;
 
+        SelectCarWindowController.OnFreePlayButtonClicked -= ShowFreePlayLoadingScreenFromRacingRace;
         SelectCarWindowController.OnFreePlayButtonClicked += ShowFreePlayLoadingScreenFromRacingRace;
         SelectCarWindowController.OnFreePlayButtonClicked -= ShowLoadingWindowControllerOnFreePlay;
 

@@ -42,12 +42,13 @@ public class SmoothMovement : MonoBehaviour
         //exec rotate
         if (rotate)
         {
-            float r = rotateSpeed * Mathf.Abs(transform.rotation.z - target.rotation.z) * Time.deltaTime;
-            if (transform.rotation.z < target.rotation.z)
+            float angle = Mathf.DeltaAngle(transform.eulerAngles.z, target.eulerAngles.z);
+            float r = rotateSpeed * Mathf.Abs(angle) * Time.deltaTime;
+            if (angle > 0)
             {
                 transform.Rotate(new Vector3(0, 0, r));
             }
-            if (transform.rotation.z > target.rotation.z)
+            if (angle < 0)
             {
                 transform.Rotate(new Vector3(0, 0, -r));
             }

@@ -11,7 +11,7 @@ public class TH_postfixPosition : MonoBehaviour
 
     void Update()
     {
-        float x = Rank.position.x + startDistance * (2 + Screen.width / 800) + distance * (Screen.width / 800) * Rank.GetComponent<UnityEngine.UI.Text>().text.Length;
+        float x = Rank.position.x + startDistance * (2 + Screen.width / 800f) + distance * (Screen.width / 800f) * Rank.GetComponent<UnityEngine.UI.Text>().text.Length;
         transform.position = new Vector3(x, transform.position.y, 0.0f);
     }
 }

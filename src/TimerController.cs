@@ -38,6 +38,9 @@ public class TimerController : MonoBehaviour
             var now = TimeSpan.FromSeconds(Time.time);
 
             ellapsedTime = now - startTime;
+            _raceTimeMinutes = ellapsedTime.Minutes;
+            _raceTimeSeconds = ellapsedTime.Seconds;
+            _raceTimeMiliseconds = ellapsedTime.Milliseconds;
 
             DisplayTime(ellapsedTime);
         }
@@ -80,6 +83,6 @@ public class TimerController : MonoBehaviour
     {
         MinutesOnScreen.text = time.Minutes.ToString("D2");
         SecondsOnScreen.text = time.Seconds.ToString("D2");
-        MiliSecondsOnScreen.text = time.Milliseconds.ToString("D2");
+        MiliSecondsOnScreen.text = time.Milliseconds.ToString("D3");
     }
 }

@@ -65,8 +65,13 @@ public class PartsTests : GameTest
         Near(Find("TrackTopShown").transform.position, Find("TrackTop").transform.position);
         Near(Find("Track01CameraPivot").transform.position, Find("MenuCamera").transform.position);
         Get<PlayerTrackRankingInMenu>("Track01Rank").UpdateRankOnView(new BestScoreOnTrackWithRankPosition { Ranking = 12 });
+        var rect = Get<SmoothMovement>("ActiveRect");
+        rect.rotate = true;
+        rect.rotateSpeed = 10;
+        rect.target.rotation = Quaternion.Euler(0, 0, 270);
         Run("MenuController ShowLoadingWindowController", "wait 1");
-        Assert.Equal(Find("Track01RankNumber").transform.position.x + 3 + 2, Find("Track01RankPostfix").transform.position.x, 3);
+        Assert.Equal(270, rect.transform.eulerAngles.z, 1.0);
+        Assert.Equal(Find("Track01RankNumber").transform.position.x + 3.6f + 1.6f * 2, Find("Track01RankPostfix").transform.position.x, 3);
         Assert.Equal(270, Find("LoadingWindowSpinner").transform.eulerAngles.z, 10.0);
     }
 
@@ -156,6 +161,19 @@ public class PartsTests : GameTest
         Assert.False(player.ridingHorse || horse.canControll);
         Assert.Null(player.transform.parent);
         Input.SetKey(KeyCode.F, false);
+        Frames(2.1f);
+        // Dismounting before the mount has finished leaves the rider off the horse.
+        player.transform.position = Vector3.zero;
+        Input.SetKey(KeyCode.E, true);
+        Frames(0.1f);
+        Input.SetKey(KeyCode.E, false);
+        Assert.True(player.ridingHorse);
+        Input.SetKey(KeyCode.F, true);
+        Frames(0.1f);
+        Input.SetKey(KeyCode.F, false);
+        Frames(1.7f);
+        Assert.False(horse.canControll);
+        Assert.Null(player.transform.parent);
         Object.Destroy(horse.gameObject);
 
         var door = Add<DoorControl>("Door");
@@ -216,12 +234,12 @@ public class PartsTests : GameTest
         Assert.False(Get<Light>("RedLight").enabled);
         Run("LightSwitch OnTriggerEnter Motorbike");
         Assert.True(Get<Light>("RedLight").enabled);
-        Assert.Equal("PauseNormal", Get<Image>("PauseButton").sprite.name);
+        var pauseSprite = Get<Image>("PauseButton").sprite.name;
+        Frames(0.01f);
+        Assert.NotEqual(pauseSprite, Get<Image>("PauseButton").sprite.name);
         Assert.False(Get<SceneLoaded>("SceneLoaded").WasGamePlayedInThisSession);
         Assert.Equal(5, PlayerInfoPrefs.CarPointsCollected);
-        Find("CarPartsCollection").SetActive(true);
-        Run("wait 0.1");
-        Assert.Equal(0, PlayerInfoPrefs.CarPointsCollected);
+        Assert.Equal(5, Get<CarPartsCollectionController>("CarPartsCollection").carPointsCollected);
         Assert.Equal("<color=green>ok</color>", DebugLogger.SuccessMessage("ok"));
         Assert.Equal("<color=red>no</color>", DebugLogger.ErrorMessage("no"));
         Assert.Equal("<color=blue>hm</color>", DebugLogger.InfoMessage("hm"));

@@ -32,6 +32,8 @@ public class RaceTests : GameTest
         Assert.True(Active("NewRecordWindow"));
         Assert.StartsWith("00:02:", first);
         Assert.Equal(first, Text("NewRecordTime"));
+        var timer = Get<TimerController>("Timer");
+        Assert.Equal(timer.ellapsedTime.ToRaceTimeString(), timer.GetTime().ToRaceTimeString());
 
         OpenRace(1, GameMode.RankingRace);
         FinishRace(4);
@@ -132,6 +134,7 @@ public class RaceTests : GameTest
         OpenRace(3, GameMode.RankingRace, "SnowMap");
         Run("PauseMenu ShowMenu", command);
         Assert.Equal(scene, Application.loadedLevelName);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]

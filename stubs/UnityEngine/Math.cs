@@ -229,10 +229,13 @@ namespace UnityEngine
 
         public static float LerpAngle(float a, float b, float t)
         {
-            var delta = Repeat(b - a, 360);
-            if (delta > 180)
-                delta -= 360;
-            return a + delta * Clamp(t, 0, 1);
+            return a + DeltaAngle(a, b) * Clamp(t, 0, 1);
+        }
+
+        public static float DeltaAngle(float current, float target)
+        {
+            var delta = Repeat(target - current, 360);
+            return delta > 180 ? delta - 360 : delta;
         }
     }
 

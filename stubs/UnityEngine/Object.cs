@@ -256,6 +256,11 @@ namespace UnityEngine
             Engine.Resume(this, routine);
         }
 
+        public void StopAllCoroutines()
+        {
+            Engine.timers.RemoveAll(t => t.Owner == this && t.Routine != null);
+        }
+
         public static void print(object message)
         {
             Debug.Log(message);
