@@ -96,8 +96,7 @@ public class AirTimeScript : MonoBehaviour
                 }
                 TempTimeFlip = 0;
                 // A copy per flip lets several labels float at once; each is destroyed after 2 s.
-                GameObject flipTmp = (GameObject)
-                Instantiate(FlipText, transform.position, transform.rotation);
+                GameObject flipTmp = Instantiate(FlipText, transform.position, transform.rotation);
                 flipTmp.transform.parent = gameObject.transform;
                 Destroy(flipTmp, 2f);
                 // Clears the detector flags so the same flip is not counted again.

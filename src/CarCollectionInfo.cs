@@ -41,8 +41,7 @@ public class CarCollectionInfo : MonoBehaviour
         get { return Convert.ToBoolean(PlayerPrefs.GetInt(carType + "isCompleted")); }
         set
         {
-            int value2 = Convert.ToInt32(value);
-            GamePrefs.SetInt(carType + "isCompleted", value2);
+            GamePrefs.SetInt(carType + "isCompleted", Convert.ToInt32(value));
         } 
     }
 

@@ -42,7 +42,7 @@ public class GameController : MonoBehaviour
         }
 
 
-        var currentTrack = Assets.Scripts.PlayerInfoPrefs.ChosenTrack;
+        var currentTrack = PlayerInfoPrefs.ChosenTrack;
         if (currentTrack == 3)
         {
             Maps[0].SetActive(true);

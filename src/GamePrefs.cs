@@ -51,8 +51,7 @@ public static class GamePrefs
         int minute = PlayerPrefs.GetInt(key + "_m");
         int second = PlayerPrefs.GetInt(key + "_s");
 
-        var timeBefore = new System.DateTime(year, month, day, hour, minute, second);
-        return timeBefore;
+        return new System.DateTime(year, month, day, hour, minute, second);
     }
 
     public static void SaveTimeSpanToPrefs(string key, TimeSpan span)
@@ -68,8 +67,7 @@ public static class GamePrefs
         var minutes = PlayerPrefs.GetInt(key + "_m");
         var seconds = PlayerPrefs.GetInt(key + "_s");
         var milliseconds = PlayerPrefs.GetInt(key + "_ms");
-        var span = new TimeSpan(0, 0, minutes, seconds, milliseconds);
-        return span;
+        return new TimeSpan(0, 0, minutes, seconds, milliseconds);
     }
 
     public static bool HasKey(string key) => PlayerPrefs.HasKey(key);

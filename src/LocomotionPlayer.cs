@@ -35,7 +35,7 @@ public class LocomotionPlayer : MonoBehaviour
         if (animator && Camera.main)
         {
             // Read each frame here and pushed to the animator in FixedUpdate.
-            _jump = Input.GetButton("Jump") ? true : false;
+            _jump = Input.GetButton("Jump");
 
             JoystickToEvents.Do(transform, Camera.main.transform, ref speed, ref direction);
 

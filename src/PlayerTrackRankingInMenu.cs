@@ -29,7 +29,7 @@ public class PlayerTrackRankingInMenu : MonoBehaviour
 
         if (PlayerInfoPrefs.HasRecordBeatenKey(TrackType.ToString()))
         {
-            currentRankInfo.wasRankBeaten = playerRank.Ranking <= PlayerInfoPrefs.GetRankInfo(TrackType.ToString()).Rank; //Has Got Better Score
+            currentRankInfo.wasRankBeaten = playerRank.Ranking <= oldPlayerRank; //Has Got Better Score
         }
         else
         {

@@ -206,8 +206,7 @@ namespace Assets.Scripts
         public static TimeSpan GetBestRaceTimeOnCurrentTrack()
         {
             BestRaceInfo bestRaceInfo = GetBestRaceInfoOnTrack(CurrentTrack);
-           TimeSpan timeSpan = TimeSpan.Parse(bestRaceInfo.BestTime);
-            return timeSpan;
+            return TimeSpan.Parse(bestRaceInfo.BestTime);
         }
 
         public static void SetBestRaceInfoOnCurrentTrack(TimeSpan raceTime)
