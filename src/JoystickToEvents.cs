@@ -13,7 +13,7 @@ public class JoystickToEvents : MonoBehaviour
         var h = Input.GetAxis("Horizontal");
         var v = Input.GetAxis("Vertical");
 
-        Vector3 m_CharacterDirection = new Vector3(h, 0, v);
+        Vector3 characterDirection = new Vector3(h, 0, v);
 
 
         Vector3 cameraDirection = camera.forward;
@@ -22,12 +22,12 @@ public class JoystickToEvents : MonoBehaviour
         Quaternion referentialShift = Quaternion.FromToRotation(Vector3.forward, cameraDirection);
 
         // Convert joystick input in Worldspace coordinates
-        Vector3 moveDirection = referentialShift * m_CharacterDirection;
+        Vector3 moveDirection = referentialShift * characterDirection;
 
-        var v2 = new Vector2(h, v);
+        var stickInput = new Vector2(h, v);
 
         // update speed
-        speed = Mathf.Clamp(v2.magnitude, 0.0f, 1f);
+        speed = Mathf.Clamp(stickInput.magnitude, 0.0f, 1f);
 
         if (speed > 0.01f)
         {

@@ -53,17 +53,17 @@ public class LocomotionPlayer : MonoBehaviour
             if (atDoor && currentDoor != null)
             {
                 Transform nextRoom = currentDoor.GetComponent<DoorControl>().teleportTo;
-                Camera cam1 = currentDoor.GetComponent<DoorControl>().camToEnable;
-                Camera cam2 = currentDoor.GetComponent<DoorControl>().camToDisable;
+                Camera camToEnable = currentDoor.GetComponent<DoorControl>().camToEnable;
+                Camera camToDisable = currentDoor.GetComponent<DoorControl>().camToDisable;
 
                 //at this moment it is a fast solution 
                 this.transform.position = nextRoom.position;
-                if (cam1 != null)
-                    cam1.enabled = true;
+                if (camToEnable != null)
+                    camToEnable.enabled = true;
                 else
                     return;
-                if (cam2 != null)
-                    cam2.enabled = false;
+                if (camToDisable != null)
+                    camToDisable.enabled = false;
                 else
                     return;
 

@@ -48,7 +48,7 @@ public class PlayerTrackRankingInMenu : MonoBehaviour
 
     public void UpdateRankInfoForCurrentTrackOnView()
     {
-        HideAllMaps();
+        HideRankInfo();
         var rankInfoOnCurrentTrack = PlayerInfoPrefs.GetRankInfo(PlayerInfoPrefs.CurrentTrack);
 
         Rank.text = rankInfoOnCurrentTrack.Rank.ToString();
@@ -60,7 +60,7 @@ public class PlayerTrackRankingInMenu : MonoBehaviour
         else UnActiveRankInfo.SetActive(true);
     }
 
-    private void HideAllMaps()
+    private void HideRankInfo()
     {
         ActiveRankInfo.SetActive(false);
         UnActiveRankInfo.SetActive(false);
