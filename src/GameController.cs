@@ -43,7 +43,7 @@ public class GameController : MonoBehaviour
 
 
         var currentTrack = PlayerInfoPrefs.ChosenTrack;
-        if (currentTrack == 3)
+        if (currentTrack == (int)TrackInfo.TrackType.Track04)
         {
             Maps[0].SetActive(true);
             Motorbike.transform.position = MotorbikesTransform[0].position;

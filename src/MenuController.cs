@@ -129,11 +129,11 @@ public class MenuController : MonoBehaviour
 
     public void LoadGame()
     {
-        if (PlayerInfoPrefs.ChosenTrack < 3)
+        if (PlayerInfoPrefs.ChosenTrack < (int)TrackInfo.TrackType.Track04)
         {
             Application.LoadLevel("Game");
         }
-        else if (PlayerInfoPrefs.ChosenTrack == 3)
+        else if (PlayerInfoPrefs.ChosenTrack == (int)TrackInfo.TrackType.Track04)
         {
             Application.LoadLevel("SnowMap");
         }        
